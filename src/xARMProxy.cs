@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Empty component that also runs in edit mode.
+/// </summary>
+[ExecuteInEditMode]
+public class xARMProxy : MonoBehaviour
+{
+	
+}
