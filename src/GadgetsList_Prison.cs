@@ -1,45 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
-public class GadgetType1{
-	public string Gadget_Name;
-	public Transform Gadget;
-	public Transform FirstGadgetPlane;
-	public Transform Menu_Gadget;
-	public Transform ShowGadet;
-	public Transform Gadget_After_Event;
-	public Transform Event_Gadget;
-	public Transform Altenative_Event_Gadget;
-	public AudioSource GadgetSound;
-	public bool HasSound=false;
-	public Animation GadgetAnimation;
-	public bool HasAnimation=false;
-	public bool AnimationOn=false;
-	public Transform ScaleCameraPlane;
-	public bool GadgetUsed=false;
-}
-
-[System.Serializable]
-public class SwitchesType1{
-	public string SwitchName;
-	public Transform Switch;
-	public bool SwitchOnOF=false;
-	public string SwitchOnAnim;
-	public string SwitchOffAnim;
-	public bool HasAudio=false;
-	public AudioSource SwitchSound;	
-	public bool HasEvent=false;
-	public Transform SwitchEvent;
-	public Transform SwitchAfterEvent;
-	public Animation SwitchEventAnimation;
-	public bool HasSwithEventAnimation;
-	public bool SwithEventAnimationOn=false;
-	public bool HasSwitchSwap;
-	public bool SwitchSwapOn=false;
-	public Transform SwitchSwapAnimation;
-	
-}
-
 public class GadgetsList_Prison : MonoBehaviour {
 
     [SerializeField]      
@@ -435,6 +395,7 @@ public class GadgetsList_Prison : MonoBehaviour {
 						
 						if(Switches[ID].HasEvent&&ID!=39&&ID!=40&&ID!=43){
 
+							Menu.SwitchNumber=ID;
 							SwitchEventPos();		
 						}
 						A["open"].speed=2000;

@@ -40,5 +40,7 @@ public class GameManager : MonoBehaviour
 	
 	public void onPlayClick()
 	{
+		startgame = (StartGame) FindObjectOfType(typeof(StartGame));
+		startgame.PlayButtonEvent();
 	}
 }

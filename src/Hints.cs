@@ -82,12 +82,11 @@ public class Hints : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Callback after the rewarded video. hints is set to 1, not added to. With use1Hint true,
-	/// hintsRequesterYes then saves 0 to "h", whatever count was stored before.
+	/// Callback after the rewarded video: the video earns one hint, which hintsRequesterYes then uses.
 	/// </summary>
 	public void  WatchVideoSuc ()
 	{
-            hints = (int) 1;
+            hints = hints + 1;
             hintsRequesterYes();
 	}
 	
@@ -139,6 +138,16 @@ public class Hints : MonoBehaviour
 		gameObject.SendMessage("buyProduct", "5hints");
 		
 		afterInitPurchase();
+	}
+	
+	/// <summary>
+	/// Starts the store purchase of the item; a PaySuccess for it calls hintsPurchased.
+	/// </summary>
+	public void  buyProduct ( System.String item  )
+	{
+		CytarenSdk.PaySuccess -= hintsPurchased;
+		CytarenSdk.PaySuccess += hintsPurchased;
+		CytarenSdk.Instance.PayFor(item);
 	}
 	
 	public void  hintsClose ()

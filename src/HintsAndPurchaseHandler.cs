@@ -5,8 +5,7 @@ using UnityEngine;
 public class HintsAndPurchaseHandler : MonoBehaviour
 {
 	/// <summary>
-	/// Forwards the action as a message to this same object, only while an object named "Hints"
-	/// exists.
+	/// Forwards the action as a message to the object named "Hints", only while it exists.
 	/// </summary>
 	public void  doAction ( System.String action  )
 	{
@@ -14,7 +13,7 @@ public class HintsAndPurchaseHandler : MonoBehaviour
 		
 		if (GameObject.Find("Hints") != null)
 		{
-			gameObject.SendMessage(action);
+			GameObject.Find("Hints").SendMessage(action);
 		}
 	}
 	

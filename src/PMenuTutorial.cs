@@ -71,7 +71,7 @@ public class PMenuTutorial : MonoBehaviour
 			}
 			else if (e.Selection.tag == "PauseButtons") {
 				Vector3 position = e.Selection.transform.position;
-				position.y -= 0.5f;
+				position.z -= 0.5f;
 				ActiveButton.transform.position = position;
 				ActiveButton.gameObject.SetActive(true);
 			}

@@ -456,7 +456,7 @@ public class Pleyer_Menu : MonoBehaviour {
 				
 				PlayerPrefs.SetInt("OpenedLevel",16);
 				
-				PlayerPrefs.SetInt("BreackLeves",1);
+				PlayerPrefs.SetInt("BreackLevels",1);
 				
 				Invoke("LoadLevel",1f);
 				

@@ -295,7 +295,7 @@ public class Pleyer_MenuCopy : MonoBehaviour {
                     GList.TitaniumLoad.SetActive(true);
                     GList.TitaniumMenu.SetActive(false);
                     PlayerPrefs.SetInt("OpenedLevel", 16);
-                    PlayerPrefs.SetInt("BreackLeves", 1);
+                    PlayerPrefs.SetInt("BreackLevels", 1);
 
                     Invoke("LoadLevel", 1f);
                     break;
@@ -606,6 +606,7 @@ public class Pleyer_MenuCopy : MonoBehaviour {
         HA.transform.localPosition = newAP;
         // The arrow is reparented under HA on every call so it follows the position just set.
         HintArrow.transform.parent = HA.transform;
+        HintArrow.transform.localPosition = Vector3.zero;
         HintArrow.SetActive(true);
         Cam.hint = false;
         Cam.showhint = false;

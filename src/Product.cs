@@ -1,0 +1,6 @@
+/// <summary>
+/// A store product, as CytarenSdk.GetProduct returns it.
+/// </summary>
+public class Product
+{
+}
