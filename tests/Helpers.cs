@@ -25,7 +25,7 @@ public abstract class GameTest : IDisposable
     protected static bool Errors() { return Player.Log.Any(l => l.StartsWith("Error")); }
 
     /// <summary>Boots the main menu, optionally with saved prefs, and lets every Start run.</summary>
-    protected static StartGame Main(Action prefs = null)
+    protected static StartGame Menu(Action prefs = null)
     {
         Player.Reset();
         if (prefs != null) prefs();

@@ -8,7 +8,7 @@ public class MainMenuTests : GameTest
     public void M1_Play_loads_level_1_on_first_play()
     {
         PlayerPrefs.SetInt("h", 2);
-        StartGame game = Main(() => PlayerPrefs.SetInt("h", 2));
+        StartGame game = Menu(() => PlayerPrefs.SetInt("h", 2));
         Hints hints = Find<Hints>("Hints");
         hints.hints = 0;
         Tap(UI, "PlayButton");
@@ -23,7 +23,7 @@ public class MainMenuTests : GameTest
     [Fact]
     public void Play_resumes_the_saved_level_clamped_or_the_started_prison()
     {
-        Action<Action, string> play = (prefs, level) => { Main(prefs).PlayButtonEvent(); Player.Frame(); Assert.Equal(level, Application.loadedLevelName); };
+        Action<Action, string> play = (prefs, level) => { Menu(prefs).PlayButtonEvent(); Player.Frame(); Assert.Equal(level, Application.loadedLevelName); };
         play(() => PlayerPrefs.SetInt("Level", 7), "Level_06");
         play(() => PlayerPrefs.SetInt("Level", 40), "Level_19");
         play(() => PlayerPrefs.SetInt("Level", 0), "Level_01");
@@ -34,14 +34,14 @@ public class MainMenuTests : GameTest
     [Fact]
     public void M2_Theme_select_opens_horror_from_level_14()
     {
-        StartGame game = Main(() => PlayerPrefs.SetInt("Level", 14));
+        StartGame game = Menu(() => PlayerPrefs.SetInt("Level", 14));
         Tap(UI, "SelectLevelButton");
         Assert.True(game.ThemeSelectMenu.activeSelf);
         Assert.False(game.MainMenu.activeSelf);
         Assert.True(game.HorrorActiveButton.activeSelf);
         Assert.False(game.HorrorUnActiveButton.activeSelf);
 
-        game = Main(() => PlayerPrefs.SetInt("Level", 13));
+        game = Menu(() => PlayerPrefs.SetInt("Level", 13));
         game.ThemeSelect();
         Assert.False(game.HorrorActiveButton.activeSelf);
         Assert.True(game.HorrorUnActiveButton.activeSelf);
@@ -64,7 +64,7 @@ public class MainMenuTests : GameTest
     [Fact]
     public void M3_Level_grid_opens_levels_below_the_saved_one_and_loads_index_plus_2()
     {
-        StartGame game = Main(() => PlayerPrefs.SetInt("Level", 4));
+        StartGame game = Menu(() => PlayerPrefs.SetInt("Level", 4));
         Tap(UI, "SelectLevelButton");
         Tap(UI, "MensionButton");
         Assert.True(game.LevelSelectFon.activeSelf);
@@ -80,7 +80,7 @@ public class MainMenuTests : GameTest
     [Fact]
     public void BreackLevels_locks_button_3_of_the_opened_levels()
     {
-        StartGame game = Main(() => { PlayerPrefs.SetInt("Level", 6); PlayerPrefs.SetInt("BreackLevels", 1); });
+        StartGame game = Menu(() => { PlayerPrefs.SetInt("Level", 6); PlayerPrefs.SetInt("BreackLevels", 1); });
         game.MensionButtonEvent();
         AssertOpen(game.Buttons[1], 2);
         AssertLocked(game.Buttons[2]);
@@ -90,7 +90,7 @@ public class MainMenuTests : GameTest
     [Fact]
     public void M4_Horror_grid_opens_from_level_14_and_the_bonus_level_and_loads_index_plus_14()
     {
-        StartGame game = Main(() => { PlayerPrefs.SetInt("Level", 15); PlayerPrefs.SetInt("OpenedLevel", 17); });
+        StartGame game = Menu(() => { PlayerPrefs.SetInt("Level", 15); PlayerPrefs.SetInt("OpenedLevel", 17); });
         Tap(UI, "SelectLevelButton");
         Tap(UI, "HorrorButton");
         Assert.True(game.LevelSelectHorr.activeSelf);
@@ -105,27 +105,27 @@ public class MainMenuTests : GameTest
     [Fact]
     public void M5_Tutorial_back_exit_and_numbered_loads()
     {
-        Main();
+        Menu();
         Tap(UI, "Tutorial");
         Assert.Equal(1, Application.loadedLevel);
 
-        StartGame game = Main();
+        StartGame game = Menu();
         game.MensionButtonEvent();
         Tap(UI, "Back");
         Assert.Equal(0, Application.loadedLevel);
         Assert.False(Errors());
 
-        game = Main();
+        game = Menu();
         game.SendMessage("OnTap", new TapGesture { Selection = game.ExitButton });
         Assert.True(Player.QuitRequested);
-        game = Main();
+        game = Menu();
         Player.Keys.Add(KeyCode.Escape);
         Player.Frame();
         Assert.True(Player.QuitRequested);
 
         for (int n = 1; n <= 18; n++)
         {
-            Main().SendMessage("loadGameLevel" + n);
+            Menu().SendMessage("loadGameLevel" + n);
             Player.Frame();
             Assert.Equal(n + 1, Application.loadedLevel);
         }
@@ -134,7 +134,7 @@ public class MainMenuTests : GameTest
     [Fact]
     public void M6_Finger_down_highlights_the_button_under_it_until_finger_up()
     {
-        StartGame game = Main();
+        StartGame game = Menu();
         game.MensionButtonEvent();
         Transform level = game.Buttons[0];
         Press(ScreenOf(UI, level));
@@ -156,7 +156,7 @@ public class MainMenuTests : GameTest
     {
         Func<GameManager> build = () =>
         {
-            Main();
+            Menu();
             GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
             manager.StartScreen = new GameObject("StartScreen");
             manager.ThemeSelect = new GameObject("ThemeSelect");
