@@ -15,7 +15,28 @@ public abstract class GameTest : IDisposable
         typeof(CytarenSdk).GetField("PaySuccess", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         AndroidPurchases.started = AndroidPurchases.iabsetup = false;
         CytarenSdk.SetLastWatchTime(-1);
+        LevelScene.Setup = null;
     }
+
+    /// <summary>Starts at the main menu and loads the level, as the game does.</summary>
+    protected static LevelScene Level(string name = "Level_04", params string[] devices)
+    {
+        LevelScene.Names = devices.Length > 0 ? devices : new[] { "Key", "Box", "Card", "Door" };
+        Player.Levels = MainMenu.Levels;
+        Player.SceneBuilder = LevelScene.Build;
+        Player.Boot();
+        Player.Frame();
+        Application.LoadLevel(name);
+        Player.Run(0.1f);
+        return LevelScene.Current;
+    }
+
+    protected static Vector2 At(LevelScene s, Transform t) { return ScreenOf(t.gameObject.tag == "Scale" || t.position.x > 5000 ? s.Main : s.UI, t); }
+    protected static void Tap(LevelScene s, Transform t) { Tap(At(s, t)); }
+    protected static void Tap(LevelScene s, string name) { Tap(s, Find(name).transform); }
+
+    /// <summary>Zooms the camera onto a plane and waits until it arrived.</summary>
+    protected static void Zoom(LevelScene s, int device) { Tap(s, s.List.Gadget[device].ScaleCameraPlane); Player.Run(2); }
 
     public void Dispose() { Player.Reset(); }
 
