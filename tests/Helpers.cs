@@ -12,7 +12,9 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Player.Reset();
+        // The game's static events outlive the objects of earlier tests.
         typeof(CytarenSdk).GetField("PaySuccess", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        typeof(AndroidPurchases).GetField("OnPaySuccess", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         AndroidPurchases.started = AndroidPurchases.iabsetup = false;
         CytarenSdk.SetLastWatchTime(-1);
         LevelScene.Setup = null;

@@ -77,6 +77,7 @@ namespace UnityEngine
             posted.Clear();
             foreach (Action a in messages) a();
             RunAwakes();
+            Destroys();
             List<MonoBehaviour> all = Behaviours();
             foreach (MonoBehaviour b in all)
                 if (Live(b) && b.enabled && !b.started)
@@ -101,11 +102,7 @@ namespace UnityEngine
                 if (i.rate > 0) i.due += i.rate; else invokes.Remove(i);
                 Guard(i.owner, () => Method(i.owner.GetType(), i.method, 0).Invoke(i.owner, null));
             }
-            foreach (var d in destroyQueue.Where(d => d.Value <= Time.time + 1e-4f).ToList())
-            {
-                destroyQueue.Remove(d);
-                DestroyNow(d.Key);
-            }
+            Destroys();
             if (pendingLevel >= 0) LoadNow(pendingLevel);
         }
 
@@ -124,6 +121,16 @@ namespace UnityEngine
             }
         }
 
+        // Objects destroyed by Destroy go at the end of the frame, and before any Start when Awake destroyed them.
+        static void Destroys()
+        {
+            foreach (var d in destroyQueue.Where(d => d.Value <= Time.time + 1e-4f).ToList())
+            {
+                destroyQueue.Remove(d);
+                DestroyNow(d.Key);
+            }
+        }
+
         static void Awake(MonoBehaviour b)
         {
             if (b.awoken) return;
@@ -138,6 +145,7 @@ namespace UnityEngine
             Application.level = level;
             if (SceneBuilder != null) SceneBuilder(level, Levels[level]);
             RunAwakes();
+            Destroys();
             foreach (GameObject g in SceneObjects()) g.SendMessage("OnLevelWasLoaded", level, SendMessageOptions.DontRequireReceiver);
         }
 
