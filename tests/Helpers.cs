@@ -63,7 +63,8 @@ public abstract class GameTest : IDisposable
 
     protected static Vector2 ScreenOf(Camera cam, Transform t)
     {
-        Vector3 v = cam.WorldToViewportPoint(t.position);
+        BoxCollider box = t.GetComponent<BoxCollider>();
+        Vector3 v = cam.WorldToViewportPoint(box == null ? t.position : t.position + box.center);
         return new Vector2(v.x * Screen.width, v.y * Screen.height);
     }
 
