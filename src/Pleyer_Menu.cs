@@ -1482,7 +1482,7 @@ public class Pleyer_Menu : MonoBehaviour {
 		pos.z -= 0.5f;
 		PauseActiveButton.transform.position = pos;
 		
-		PauseActiveButton.SetActive(false);
+		PauseActiveButton.SetActive(true);
 		
 	}
 	

@@ -902,7 +902,7 @@ public class Pleyer_MenuCopy : MonoBehaviour {
         Vector3 newPosition8 = HintButton.transform.position;
         newPosition8.z -= 0.5f;
         PauseActiveButton.transform.position = newPosition8;
-        PauseActiveButton.SetActive(false);
+        PauseActiveButton.SetActive(true);
     }
 
     /// <summary>

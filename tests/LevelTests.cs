@@ -284,6 +284,14 @@ public class LevelTests : GameTest
         Release();
         Assert.False(s.Menu.PauseActiveButton.activeSelf);
         Assert.True(s.Menu.SetPause);
+        s.Menu.ResumeButtonEvent();
+        Press(At(s, s.Menu.HintButton.transform));
+        Near(s.Menu.HintButton.transform.position - new Vector3(0, 0, 0.5f), s.Menu.PauseActiveButton.transform.position);
+        Assert.True(s.Menu.PauseActiveButton.activeSelf);
+        Player.MousePosition += new Vector3(0, -50, 0); // no tap: it would ask for a hint
+        Player.Frame();
+        Release();
+        Tap(s, "PauseButton");
         Assert.True(s.Menu.PauseObject.activeSelf);
         Assert.False(s.Menu.PauseButton.activeSelf);
         Assert.False(s.Menu.HintButton.activeSelf);
