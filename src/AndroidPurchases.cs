@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using LitJson;
 
 /// <summary>
 /// The game side of the store. It calls the store plug-in through the Android bridge; the plug-in

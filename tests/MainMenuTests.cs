@@ -7,7 +7,6 @@ public class MainMenuTests : GameTest
     [Fact]
     public void M1_Play_loads_level_1_on_first_play()
     {
-        PlayerPrefs.SetInt("h", 2);
         StartGame game = Menu(() => PlayerPrefs.SetInt("h", 2));
         Hints hints = Find<Hints>("Hints");
         hints.hints = 0;
