@@ -120,14 +120,24 @@ public class LevelScene
         l.TitaniumActive = Off(MainMenu.Make("TitaniumActive", gui));
         l.TitaniumCode = new[] { "1234" };
 
-        s.Gestures = MainMenu.Make("_FingerGestureObj");
-        s.Gestures.AddComponent<MouseInputProvider>();
-        MainMenu.Recognizer<TapRecognizer>(s.Gestures, s.UI, "OnTap", s.Gui);
-        MainMenu.Recognizer<TapRecognizer>(s.Gestures, s.Main, "OnTapMain", s.Gui);
-        MainMenu.Recognizer<DragRecognizer>(s.Gestures, s.UI, "OnDrag", s.Gui);
-        MainMenu.Recognizer<DragRecognizer>(s.Gestures, s.Main, "OnDragMain", s.Main.gameObject);
-        MainMenu.Recognizer<FingerDownDetector>(s.Gestures, s.UI, null, s.Gui);
-        MainMenu.Recognizer<FingerUpDetector>(s.Gestures, s.UI, null, s.Gui);
+        s.Gestures = GestureObject("_FingerGestureObj", s.UI, s.Main, s.Gui);
         if (Setup != null) Setup(s);
+    }
+
+    /// <summary>
+    /// The gesture object of a level: taps, drags and finger down/up on the UI go to the menu object,
+    /// taps on the room to it as OnTapMain, drags on the room to the main camera as OnDragMain.
+    /// </summary>
+    public static GameObject GestureObject(string name, Camera ui, Camera main, GameObject gui)
+    {
+        GameObject g = MainMenu.Make(name);
+        g.AddComponent<MouseInputProvider>();
+        MainMenu.Recognizer<TapRecognizer>(g, ui, "OnTap", gui);
+        MainMenu.Recognizer<TapRecognizer>(g, main, "OnTapMain", gui);
+        MainMenu.Recognizer<DragRecognizer>(g, ui, "OnDrag", gui);
+        MainMenu.Recognizer<DragRecognizer>(g, main, "OnDragMain", main.gameObject);
+        MainMenu.Recognizer<FingerDownDetector>(g, ui, null, gui);
+        MainMenu.Recognizer<FingerUpDetector>(g, ui, null, gui);
+        return g;
     }
 }

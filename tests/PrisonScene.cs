@@ -153,13 +153,6 @@ public class PrisonScene
         s.GameOver = MainMenu.Make("Panel-GameOver").AddComponent<GameOver>();
         s.GameOver.gameOverScreen = LevelScene.Off(MainMenu.Make("GameOverScreen", s.GameOver.transform));
 
-        s.Gestures = MainMenu.Make("!!FingerGestureObj");
-        s.Gestures.AddComponent<MouseInputProvider>();
-        MainMenu.Recognizer<TapRecognizer>(s.Gestures, s.UI, "OnTap", s.Gui);
-        MainMenu.Recognizer<TapRecognizer>(s.Gestures, s.Main, "OnTapMain", s.Gui);
-        MainMenu.Recognizer<DragRecognizer>(s.Gestures, s.UI, "OnDrag", s.Gui);
-        MainMenu.Recognizer<DragRecognizer>(s.Gestures, s.Main, "OnDragMain", s.Main.gameObject);
-        MainMenu.Recognizer<FingerDownDetector>(s.Gestures, s.UI, null, s.Gui);
-        MainMenu.Recognizer<FingerUpDetector>(s.Gestures, s.UI, null, s.Gui);
+        s.Gestures = LevelScene.GestureObject("!!FingerGestureObj", s.UI, s.Main, s.Gui);
     }
 }

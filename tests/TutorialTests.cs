@@ -73,14 +73,7 @@ public class TutorialTests : GameTest
         list.EndCameraPosition = new Vector3(10000, 0, 8);
         list.DoorAudio = room.gameObject.AddComponent<AudioSource>();
         list.DoorAnimation = LevelScene.Anim(MainMenu.Make("Door", room));
-        GameObject gestures = MainMenu.Make("_FingerGestureObj");
-        gestures.AddComponent<MouseInputProvider>();
-        MainMenu.Recognizer<TapRecognizer>(gestures, ui, "OnTap", gui);
-        MainMenu.Recognizer<TapRecognizer>(gestures, main, "OnTapMain", gui);
-        MainMenu.Recognizer<DragRecognizer>(gestures, ui, "OnDrag", gui);
-        MainMenu.Recognizer<DragRecognizer>(gestures, main, "OnDragMain", main.gameObject);
-        MainMenu.Recognizer<FingerDownDetector>(gestures, ui, null, gui);
-        MainMenu.Recognizer<FingerUpDetector>(gestures, ui, null, gui);
+        LevelScene.GestureObject("_FingerGestureObj", ui, main, gui);
     }
 
     void Start()
