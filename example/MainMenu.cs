@@ -16,7 +16,7 @@ namespace Example
         {
             List<string> names = new List<string> { "main", "Tutorial" };
             for (int i = 2; i <= 20; i++) names.Add("Level_" + (i - 1).ToString("00"));
-            names.AddRange(new[] { "Level_A1", "Level_A2", "Level_A3", "Level_A4", "Level_A5", "Level_A8", "Prison" });
+            names.AddRange(new[] { "Prison", "Level_A1", "Level_A2", "Level_A3", "Level_A4", "Level_A5", "Level_A8" });
             return names.ToArray();
         }
 

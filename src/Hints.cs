@@ -180,7 +180,8 @@ public class Hints : MonoBehaviour
 	
 	/// <summary>
 	/// The hint is shown through the scene's GUI object, "!!initGUI" in "Prison" and "_GUI"
-	/// elsewhere. The count drops and lastHint updates only when use1Hint is true.
+	/// elsewhere. The count drops and lastHint updates only when use1Hint is true. The requester
+	/// then closes, as with No.
 	/// </summary>
 	public void  hintsRequesterYes ()
 	{
@@ -199,6 +200,7 @@ public class Hints : MonoBehaviour
 			PlayerPrefs.SetInt("h", (System.Int32) hints);
 			PlayerPrefs.Save();
 		}
+		closeHintsRequester();
 	}
 
 	/// <summary>

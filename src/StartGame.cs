@@ -265,7 +265,7 @@ public class StartGame : MonoBehaviour
         Loadingplane.gameObject.SetActive(true);
         if (PlayerPrefs.HasKey("PrisonIsNotNew") || PlayerPrefs.HasKey("Prison"))
         {
-            Application.LoadLevel("Level_A8");
+            Application.LoadLevel("Prison");
         }
         else if (!PlayerPrefs.HasKey("Level"))
         {

@@ -26,8 +26,8 @@ public class MainMenuTests : GameTest
         play(() => PlayerPrefs.SetInt("Level", 7), "Level_06");
         play(() => PlayerPrefs.SetInt("Level", 40), "Level_19");
         play(() => PlayerPrefs.SetInt("Level", 0), "Level_01");
-        play(() => { PlayerPrefs.SetInt("Level", 7); PlayerPrefs.SetInt("PrisonIsNotNew", 1); }, "Level_A8");
-        play(() => PlayerPrefs.SetInt("Prison", 1), "Level_A8");
+        play(() => { PlayerPrefs.SetInt("Level", 7); PlayerPrefs.SetInt("PrisonIsNotNew", 1); }, "Prison");
+        play(() => PlayerPrefs.SetInt("Prison", 1), "Prison");
     }
 
     [Fact]

@@ -13,7 +13,8 @@ public class PrisonTests : GameTest
         Player.Boot();
         Player.Frame();
         if (prefs != null) prefs();
-        Application.LoadLevel("Prison");
+        PlayerPrefs.SetInt("Prison", 1); // saved at the end of Level_A8
+        Tap(UI, "PlayButton");
         Player.Run(0.1f);
         return PrisonScene.Current;
     }
@@ -31,10 +32,14 @@ public class PrisonTests : GameTest
     public void P1_First_start_shows_the_intro_and_a_resumed_start_restores_progress()
     {
         PrisonScene s = Prison();
+        Assert.Equal("Prison", Application.loadedLevelName);
         Assert.Equal(1, PlayerPrefs.GetInt("h"));
         Assert.Equal(0, Y("Panel-PrisonIntro"));
         Assert.True(PlayerPrefs.HasKey("PrisonIsNotNew"));
         Assert.False(s.Menu.FirstGadgetTaken);
+        Find<Hints>("Hints").hintsRequesterYes();
+        Player.Run(0.2f);
+        Assert.True(s.Menu.Map.activeSelf); // the hint went to "!!initGUI"
 
         Player.Reset();
         s = Prison(() =>
@@ -267,5 +272,10 @@ public class PrisonTests : GameTest
         Assert.InRange(s.Main.transform.eulerAngles.y, 80, 95);
         Player.Run(3);
         Assert.True(s.List.CongratulationScreen.activeSelf);
+
+        Player.Reset(); // a later visit resumed at the last device
+        Prison(() => { PlayerPrefs.SetInt("WasInPrison", 1); PlayerPrefs.SetInt("Gadget_number", 16); PlayerPrefs.SetInt("Used", 1); });
+        Player.Run(6.1f);
+        Assert.Equal("main", Application.loadedLevelName);
     }
 }

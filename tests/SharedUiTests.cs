@@ -100,6 +100,8 @@ public class SharedUiTests : GameTest
         Click("HintRequester-Offset/Button-Yes");
         Assert.Equal(0, PlayerPrefs.GetInt("h"));
         Assert.True(s.Cam.ScalingCamera);
+        Assert.Equal(-5000, Y("Panel-HintsRequester"));
+        Assert.True(s.Gestures.activeSelf);
 
         foreach (string close in new[] { "Free-Hint/Button-HintsFB", "Free-Hint/Button-HintsTW", "Panel-Purchase/Button-Close" })
         {
