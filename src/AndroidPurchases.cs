@@ -33,8 +33,7 @@ public static class AndroidPurchases
 
 	public static void Load()
 	{
-		if (iabsetup)
-			Store().CallStatic("queryInventory");
+		Store().CallStatic("queryInventory");
 	}
 
 	public static void PurchaseItem(string id)

@@ -159,8 +159,11 @@ public class PrisonTests : GameTest
         Assert.Equal("Elsewhere", s.Menu.PasswordTexts[1].renderer.material.name);
         Assert.Equal("Wrong", s.Menu.PasswordTexts[2].renderer.material.name);
         Assert.Equal("", s.Menu.PasswordTexts[3].text);
-        s.Menu.stringToEdit = "";
-        Player.TypedText = "escape3d";
+        Player.TypedText = "\b\bs";
+        Player.Frame();
+        Assert.Equal("Right", s.Menu.PasswordTexts[1].renderer.material.name); // the wrong letters deleted, "s" typed
+        Assert.Equal("", s.Menu.PasswordTexts[2].text);
+        Player.TypedText = "cape3d";
         Player.Frame();
         Assert.False(s.Menu.GUIStringOn);
         Assert.True(s.Menu.PassworBrocken);

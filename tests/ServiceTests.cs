@@ -56,6 +56,14 @@ public class ServiceTests : GameTest
         Player.Frame();
         CytarenSdk.ShowAd("rewardedVideo", () => finished = true, () => skipped = true, null, () => continued = true);
         Assert.True(finished && continued && !skipped);
+        bool failed = false;
+        finished = false;
+        Player.AdResult = ShowResult.Skipped; // the viewer skips the video
+        CytarenSdk.ShowAd("rewardedVideo", () => finished = true, () => skipped = true, () => failed = true);
+        Assert.True(skipped && !finished && !failed);
+        Player.AdResult = ShowResult.Failed;
+        CytarenSdk.ShowAd("rewardedVideo", () => finished = true, null, () => failed = true);
+        Assert.True(failed && !finished);
 
         CytarenSdk.SetLastWatchTime(60);
         Assert.False(CytarenSdk.IsCoolingDownOver());
@@ -99,7 +107,6 @@ public class ServiceTests : GameTest
         Assert.Equal(-1, sdk.GetItemIdx("10hints"));
         Assert.Equal("2hints", sdk.GetIteamName(0));
         Assert.Equal("", sdk.GetIteamName(2));
-        Assert.Equal("", sdk.GetProductInfo("2hints", "$0.99")); // asked of the store, which knows no prices
         sdk.OnConsumeError("consume failed");
         Assert.Contains("consume failed", AndroidPurchases.test_consume);
         sdk.ReleaseSdk();

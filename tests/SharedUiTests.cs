@@ -55,6 +55,12 @@ public class SharedUiTests : GameTest
         h.helperClicked("old");
         Assert.False(s.Cam.ScalingCamera);
         Assert.Single(Player.Log.FindAll(l => l.Contains("Ads: video played")));
+
+        CytarenSdk.SetLastWatchTime(-1);
+        Player.AdResult = UnityEngine.Advertisements.ShowResult.Skipped;
+        h.helperClicked("new");
+        Assert.False(s.Cam.ScalingCamera);
+        Assert.Equal(3, h.hints); // a skipped video gives no hint
     }
 
     [Fact]

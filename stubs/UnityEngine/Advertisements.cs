@@ -1,5 +1,5 @@
 // Stand-in for the Unity Ads network (UnityEngine.Advertisements): a plain stand-in. Show "plays" the
-// ad by writing it to the log and reports it finished.
+// ad by writing it to the log and reports what the host set in Player.AdResult (finished by default).
 using System;
 
 namespace UnityEngine.Advertisements
@@ -33,7 +33,7 @@ namespace UnityEngine.Advertisements
             isShowing = true;
             Debug.Log("Ads: video played in zone " + (zoneId ?? "default"));
             isShowing = false;
-            if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+            if (options != null && options.resultCallback != null) options.resultCallback(Player.AdResult);
         }
     }
 }

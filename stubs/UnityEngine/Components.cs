@@ -78,7 +78,7 @@ namespace UnityEngine
                 }
                 if (miss || near > far || near < 0 || near > distance || near >= best) continue;
                 best = near;
-                hitInfo = new RaycastHit { transform = b.transform, distance = near, point = ray.origin + ray.direction * near };
+                hitInfo = new RaycastHit { transform = b.transform };
             }
             return best < float.MaxValue;
         }

@@ -128,7 +128,9 @@ namespace UnityEngine
 
         public static string TextField(Rect position, string text, int maxLength)
         {
-            string s = (text ?? string.Empty) + (Player.TypedText ?? string.Empty);
+            string s = text ?? string.Empty;
+            foreach (char c in Player.TypedText ?? string.Empty)
+                s = c != '\b' ? s + c : s.Length > 0 ? s.Substring(0, s.Length - 1) : s; // '\b' is the delete key
             return s.Length > maxLength ? s.Substring(0, maxLength) : s;
         }
     }

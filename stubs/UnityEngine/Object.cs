@@ -32,7 +32,6 @@ namespace UnityEngine
             if (go != null) go.transform.Root().gameObject.keep = true;
         }
 
-        public static Object Instantiate(Object original) { return Player.Copy(original, null, Quaternion.identity); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Player.Copy(original, position, rotation); }
 
         public static Object FindObjectOfType(Type type)
@@ -136,8 +135,6 @@ namespace UnityEngine
         public Renderer renderer { get { return go.GetComponent<Renderer>(); } }
         public Animation animation { get { return go.GetComponent<Animation>(); } }
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public Component GetComponent(string type) { return go.GetComponent(type); }
         public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
     }

@@ -31,8 +31,10 @@ namespace UnityEngine
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
         /// <summary>A click in GUI coordinates, read by GUI.Button during the next frame's OnGUI.</summary>
         public static Vector2? GuiClick;
-        /// <summary>Text typed during the next frame, read by GUI.TextField.</summary>
+        /// <summary>Text typed during the next frame, read by GUI.TextField; '\b' deletes the last letter.</summary>
         public static string TypedText;
+        /// <summary>What the viewer does with a video ad that Show plays: watches it to the end, skips it, or it fails.</summary>
+        public static Advertisements.ShowResult AdResult = Advertisements.ShowResult.Finished;
         public static readonly List<string> Log = new List<string>();
         public static string LastUrl;
         public static bool QuitRequested;
@@ -175,7 +177,7 @@ namespace UnityEngine
             Time.time = 0; Time.deltaTime = DeltaTime = 1f / 60f;
             Application.level = 0;
             Levels = new string[0]; SceneBuilder = null;
-            MousePosition = Vector3.zero; MouseDown = false; Keys.Clear(); GuiClick = null; TypedText = null;
+            MousePosition = Vector3.zero; MouseDown = false; Keys.Clear(); GuiClick = null; TypedText = null; AdResult = Advertisements.ShowResult.Finished;
             Log.Clear(); LastUrl = null; QuitRequested = false;
             Screen.w = 960; Screen.h = 640;
             PlayerPrefs.file = null; PlayerPrefs.DeleteAll();
@@ -299,7 +301,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool engine = t.Assembly == typeof(Player).Assembly;
-                    bool serialized = f.IsPublic && !f.IsNotSerialized || f.IsDefined(typeof(SerializeField), false);
+                    bool serialized = f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsDefined(typeof(SerializeField), false);
                     if (engine || serialized) f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
         }
@@ -322,7 +324,7 @@ namespace UnityEngine
                 foreach (object e in (IList)v) n.Add(CopyValue(e, map));
                 return n;
             }
-            if (v.GetType().IsSerializable && v.GetType().Assembly != typeof(object).Assembly)
+            if (v.GetType().IsDefined(typeof(SerializableAttribute), false) && v.GetType().Assembly != typeof(object).Assembly)
             {
                 object n = Activator.CreateInstance(v.GetType(), true);
                 CopyFields(v, n, map);

@@ -33,7 +33,6 @@ namespace UnityEngine
         static T As<T>(object result) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)Wrap(result) : (T)result; }
 
         public void Call(string methodName, params object[] args) { Invoke(methodName, false, args); }
-        public T Call<T>(string methodName, params object[] args) { return As<T>(Invoke(methodName, false, args)); }
         public void CallStatic(string methodName, params object[] args) { Invoke(methodName, true, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Invoke(methodName, true, args)); }
 

@@ -11,7 +11,7 @@ namespace com.example.sochounitysdk
 {
     public class CytarenUnityActivity
     {
-        public static bool Paid;
+        internal static bool Paid; // visible to the tests project alone
         static readonly Dictionary<string, string> owned = new Dictionary<string, string>();
         static int orders;
 
