@@ -114,7 +114,7 @@ namespace Example
                 GameObject b = Button("Button" + i, parent, -300 + 120 * (i % 6), 100 - 120 * (i / 6), "Button");
                 b.AddComponent<UIButton>();
                 Make("Num", b.transform).AddComponent<UISprite>();
-                Make("Locklevel", b.transform);
+                Make("Locklevel", b.transform, 0, 0, -1).AddComponent<BoxCollider>().size = new Vector3(60, 60, 1); // covers the button
                 buttons[i] = b.transform;
             }
             return buttons;

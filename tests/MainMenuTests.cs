@@ -72,6 +72,8 @@ public class MainMenuTests : GameTest
         AssertOpen(game.Buttons[2], 3);
         AssertLocked(game.Buttons[3]);
         AssertLocked(game.Buttons[11]);
+        Tap(UI, "Level4"); // the lock takes the tap
+        Assert.Equal(0, Application.loadedLevel);
         Tap(UI, "Level3");
         Assert.Equal(4, Application.loadedLevel);
     }
