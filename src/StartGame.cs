@@ -189,7 +189,10 @@ public class StartGame : MonoBehaviour
                 {
                     Level = this.LevList[gesture.Selection.name] + 14;
                 }
-                this.loadGameLevel(Level);
+                if (gesture.Selection.GetComponent<UIButton>().enabled)
+                {
+                    this.loadGameLevel(Level);
+                }
             }
             else
             {

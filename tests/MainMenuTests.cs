@@ -74,6 +74,9 @@ public class MainMenuTests : GameTest
         AssertLocked(game.Buttons[11]);
         Tap(UI, "Level4"); // the lock takes the tap
         Assert.Equal(0, Application.loadedLevel);
+        game.SendMessage("OnTap", new TapGesture { Selection = game.Buttons[3].gameObject }); // a tap on the button itself
+        Player.Frame();
+        Assert.Equal(0, Application.loadedLevel);
         Tap(UI, "Level3");
         Assert.Equal(4, Application.loadedLevel);
     }
