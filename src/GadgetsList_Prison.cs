@@ -788,14 +788,14 @@ public class GadgetsList_Prison : MonoBehaviour {
 		if(Switches[ID].SwitchOnOF){
 			
 			
-			SetSwitchPrefs(ID,false);
-			
 			Animation A;
 			A=Switches[ID].Switch.GetComponent<Animation>();
 			
 			A.AddClip(Switches[ID].SwitchOffAnim,"close");
 			
 			if(!A.isPlaying){
+				
+				SetSwitchPrefs(ID,false);
 				
 				if(Switches[ID].HasEvent){
 
@@ -816,14 +816,13 @@ public class GadgetsList_Prison : MonoBehaviour {
 			
 		}else{
 			
-			SetSwitchPrefs(ID,true);
-			
 			Animation A;
 			A=Switches[ID].Switch.GetComponent<Animation>();
 			
 			A.AddClip(Switches[ID].SwitchOnAnim,"open");
 			
 			if(!A.isPlaying){
+				SetSwitchPrefs(ID,true);
 				if(Switches[ID].HasEvent){
 					
 					SwitchEventPos();	
@@ -851,7 +850,7 @@ public class GadgetsList_Prison : MonoBehaviour {
 		
 			MCamera.rotation=Quaternion.Lerp(MCamera.rotation,EndCameraRotation,Time.deltaTime*3f);
 			
-			if(Vector3.Angle(MCamera.rotation.eulerAngles,EndCameraRotation.eulerAngles)<1f){
+			if(Quaternion.Angle(MCamera.rotation,EndCameraRotation)<1f){
 				
 				LevelEnding=false;
 				CameraMoving=true;

@@ -124,6 +124,9 @@ public class PrisonTests : GameTest
         Assert.Equal(44, PlayerPrefs.GetString("Switches").Length);
         Assert.Equal('1', PlayerPrefs.GetString("Switches")[2]);
         Assert.Equal(104, Y(s.List.Switches[2].SwitchEvent), 3);
+        Tap(s, "Switch2"); // while it still moves: nothing changes, nor is saved
+        Assert.True(s.List.Switches[2].SwitchOnOF);
+        Assert.Equal('1', PlayerPrefs.GetString("Switches")[2]);
         Player.Run(1.1f);
         Tap(s, "Switch2");
         Assert.False(s.List.Switches[2].SwitchOnOF);
@@ -265,7 +268,6 @@ public class PrisonTests : GameTest
     public void P10_The_last_device_turns_to_the_door_clears_progress_and_congratulates()
     {
         PrisonScene s = Prison();
-        s.Main.transform.eulerAngles = new Vector3(10, 0, 0); // the turn ends when the euler angles line up
         PlayerPrefs.SetInt("Gadget_number", 16);
         Use(s, 16, s.List.Gadget[16].Event_Gadget);
         Assert.Equal(1, PlayerPrefs.GetInt("WasInPrison"));
