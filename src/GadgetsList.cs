@@ -209,8 +209,7 @@ public class GadgetsList : MonoBehaviour {
 			if(Application.loadedLevelName=="Level_A8"){
 				PlayerPrefs.DeleteKey("FirsPL");
 				Invoke ("ShowTitaniumMenu", 3);
-				Application.LoadLevel("main");
-			}else if(currentLevel != 13){
+			}else if(currentLevel == 20){
 				Invoke("Loading",3.2f);
 				Invoke("NewLevel",4.0f);
 			}
@@ -219,7 +218,7 @@ public class GadgetsList : MonoBehaviour {
 	void NewLevel(){
 		Debug.Log ("NEW-LERVL");
 		int temp=Application.loadedLevel;
-		if(temp!=20)
+		if(temp!=20 && Application.loadedLevelName!="Level_A8")
 			Application.LoadLevel(temp+1);
 		else
 			Application.LoadLevel("Main");
@@ -269,9 +268,9 @@ public class GadgetsList : MonoBehaviour {
 			Vector3 b=Gadget[ID+1].Gadget.position;
 			b.y-=100;
 			Gadget[ID+1].Gadget.position=b;
-			if(Gadget[ID].HasSound){
-				Gadget[ID].GadgetSound.Play();
-			}
+		}
+		if(Gadget[ID].HasSound){
+			Gadget[ID].GadgetSound.Play();
 		}
 	}
 	

@@ -222,7 +222,7 @@ public class PMenuTutorial : MonoBehaviour
 
 	public void soundButtonEvent()
 	{
-		soundState = !soundState;
+		soundState = AudioListener.volume == 0;
 		if (soundState) {
 			AudioListener.volume = 1.0f;
 			SoundOnButton.gameObject.SetActive (true);

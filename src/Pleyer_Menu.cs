@@ -670,6 +670,7 @@ public class Pleyer_Menu : MonoBehaviour {
 						
 						Gadget_Number = GadgetList [gesture.Selection.name];
 						
+						AnimPlaying = false;
 						if(Gadget_Number>0 && GList.Gadget[Gadget_Number-1].HasAnimation){
 						
 							if(GList.Gadget[Gadget_Number-1].GadgetAnimation.isPlaying){
@@ -1420,7 +1421,7 @@ public class Pleyer_Menu : MonoBehaviour {
 	public void Panduan ()  
 	{  
 		
-		soundState = !soundState;  
+		soundState = AudioListener.volume == 0;  
 		
 		
 		if (soundState ==true)  

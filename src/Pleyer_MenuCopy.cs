@@ -424,8 +424,8 @@ public class Pleyer_MenuCopy : MonoBehaviour {
                 } else {
                     if (GadgetList.ContainsKey(gesture.Selection.name)) {
                         Gadget_Number = GadgetList[gesture.Selection.name];
-                        // AnimPlaying is only updated when a previous gadget with an animation
-                        // exists. Otherwise it keeps the value from the last tap.
+                        // AnimPlaying is true only while the previous gadget's animation plays.
+                        AnimPlaying = false;
                         if (Gadget_Number > 0 && GList.Gadget[Gadget_Number - 1].HasAnimation) {
                             if (GList.Gadget[Gadget_Number - 1].GadgetAnimation.isPlaying) {
                                 AnimPlaying = true;
@@ -855,10 +855,10 @@ public class Pleyer_MenuCopy : MonoBehaviour {
     }
 
     /// <summary>
-    /// soundState starts false, so the first call sets volume to 1 and shows SoundOnButton.
+    /// Turns the sound off when it is on and on when it is off.
     /// </summary>
     public void Panduan() {
-        soundState = !soundState;
+        soundState = AudioListener.volume == 0;
         if(soundState) {
             AudioListener.volume = 1;
             SoundOnButton.gameObject.SetActive(true);

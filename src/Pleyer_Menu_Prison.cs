@@ -714,6 +714,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
                             PlayerPrefs.SetInt("FirstTaken", 1);
                         }
                         
+                        AnimPlaying = false;
                         if (Gadget_Number > 0)
                         {
                             if (GList.Gadget[Gadget_Number - 1].HasAnimation)

@@ -116,6 +116,10 @@ public class TestSdk : MonoBehaviour {
 	/// </summary>
 	public void ShowAd()
 	{
+		if (Application.platform != RuntimePlatform.Android)
+		{
+			return;
+		}
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject mContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
         

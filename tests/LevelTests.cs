@@ -63,6 +63,26 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void A_device_waits_while_the_previous_ones_animation_plays_and_the_wait_ends_with_it()
+    {
+        LevelScene s = Level();
+        GadgetType key = s.List.Gadget[0];
+        key.HasAnimation = true;
+        key.GadgetAnimation = LevelScene.Anim(key.Event_Gadget.gameObject);
+        key.GadgetAnimation.clip.length = 20;
+        key.GadgetAnimation.Play();
+        s.List.GadgetAppear(1);
+        Zoom(s, 1);
+        Tap(s, G(s, 1));
+        Assert.False(s.Menu.Showing);
+        Tap(s, "BackButton");
+        Player.Run(3);
+        Zoom(s, 0);
+        Tap(s, G(s, 0)); // device 0 has no previous one to wait for
+        Assert.True(s.Menu.Showing);
+    }
+
+    [Fact]
     public void L4_Dropping_a_device_on_its_event_uses_it_and_shows_the_next()
     {
         LevelScene s = Level();
@@ -269,8 +289,12 @@ public class LevelTests : GameTest
         Assert.False(PlayerPrefs.HasKey("BreackLevels"));
         Assert.Equal(17, PlayerPrefs.GetInt("Level"));
 
-        UseLast(Level("Level_A8", "Key"));
+        LevelScene a8 = Level("Level_A8", "Key");
+        UseLast(a8);
         Assert.Equal(1, PlayerPrefs.GetInt("Prison"));
+        Player.Run(3.1f);
+        Assert.True(a8.List.TitaniumMenu.activeSelf); // the door sequence runs before the main menu
+        Player.Run(1);
         Assert.Equal("main", Application.loadedLevelName);
     }
 
@@ -304,6 +328,8 @@ public class LevelTests : GameTest
         Assert.False(s.Menu.SetPause);
 
         Tap(s, "PauseButton");
+        Tap(s, "SoundOffButton");
+        Assert.Equal(0, AudioListener.volume); // the first press mutes
         Tap(s, "SoundOffButton");
         Assert.Equal(1, AudioListener.volume);
         Tap(s, "SoundOffButton");

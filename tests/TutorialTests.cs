@@ -156,9 +156,10 @@ public class TutorialTests : GameTest
         Assert.True(menu.PauseButton.activeSelf);
         Tap(At(menu.PauseButton.transform));
         Tap(At(menu.SoundOnButton.parent));
-        Tap(At(menu.SoundOnButton.parent));
-        Assert.Equal(0, AudioListener.volume);
+        Assert.Equal(0, AudioListener.volume); // the first press mutes
         Assert.True(menu.SounOffButton.gameObject.activeSelf);
+        Tap(At(menu.SoundOnButton.parent));
+        Assert.Equal(1, AudioListener.volume);
         Tap(At(menu.MainMenuButton));
         Assert.Equal("main", Application.loadedLevelName);
     }
