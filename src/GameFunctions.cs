@@ -40,15 +40,15 @@ public class GameFunctions : MonoBehaviour
 	public System.String  removeLineBreak (System.String priceItem)
 	{
 		
-		System.Int32  k = (int) 0;
+		System.Int32  k = 0;
 		
-		System.String  tmpPriceItem = (System.String) priceItem;
+		System.String  tmpPriceItem = priceItem;
 		
 		priceItem = System.String.Empty;
 		for (k = 0; k < tmpPriceItem.Length; k++)
 		{
 			
-			System.Int32  currentChar = (int) (System.Char) tmpPriceItem[k]; // get character code
+			System.Int32  currentChar = tmpPriceItem[k]; // get character code
 				 if (currentChar == 160)
 			{
 				
@@ -72,98 +72,98 @@ public class GameFunctions : MonoBehaviour
 	public void  resetPlayerPrefs ()
 	{
 		// -1 means the key was not present.
-		System.Int32  notifyGift = (int) - 1;
+		System.Int32  notifyGift = -1;
 		
-		System.Int32  boot = (int) - 1;
+		System.Int32  boot = -1;
 		
-		System.Int32  gamenewsshow = (int) - 1;
+		System.Int32  gamenewsshow = -1;
 		
-		System.Int32  h = (int) - 1;
+		System.Int32  h = -1;
 		
-		System.Int32  mEnableAdC = (int) - 1;
+		System.Int32  mEnableAdC = -1;
 		
-		System.Int32  adCDownloadStop = (int) - 1;
+		System.Int32  adCDownloadStop = -1;
 		
-		System.Int32  socialPostCount = (int) - 1;
+		System.Int32  socialPostCount = -1;
 		
-		System.Int32  showInstructions = (int) - 1;
+		System.Int32  showInstructions = -1;
 		
 		if (PlayerPrefs.HasKey("NotifyGift"))
 		{
-			notifyGift = (int) PlayerPrefs.GetInt("NotifyGift");
+			notifyGift = PlayerPrefs.GetInt("NotifyGift");
 		}
 		
 		if (PlayerPrefs.HasKey("mEnable_AdC"))
 		{
-			mEnableAdC = (int) PlayerPrefs.GetInt("mEnable_AdC");
+			mEnableAdC = PlayerPrefs.GetInt("mEnable_AdC");
 		}
 		
 		if (PlayerPrefs.HasKey("AdCDownloadStop"))
 		{
-			adCDownloadStop = (int) PlayerPrefs.GetInt("AdCDownloadStop");
+			adCDownloadStop = PlayerPrefs.GetInt("AdCDownloadStop");
 		}
 		
 		if (PlayerPrefs.HasKey("boot"))
 		{
-			boot = (int) PlayerPrefs.GetInt("boot");
+			boot = PlayerPrefs.GetInt("boot");
 		}
 		
 		if (PlayerPrefs.HasKey("gamenewsshow"))
 		{
-			gamenewsshow = (int) PlayerPrefs.GetInt("gamenewsshow");
+			gamenewsshow = PlayerPrefs.GetInt("gamenewsshow");
 		}
 		
 		if (PlayerPrefs.HasKey("h"))
 		{
-			h = (int) PlayerPrefs.GetInt("h");
+			h = PlayerPrefs.GetInt("h");
 		}
 		
 		if (PlayerPrefs.HasKey("socialPostCount"))
 		{
-			socialPostCount = (int) PlayerPrefs.GetInt("socialPostCount");
+			socialPostCount = PlayerPrefs.GetInt("socialPostCount");
 		}
 		
 		if (PlayerPrefs.HasKey("showInstructions"))
 		{
-			showInstructions = (int) PlayerPrefs.GetInt("showInstructions");
+			showInstructions = PlayerPrefs.GetInt("showInstructions");
 		}
 		
 		// Saved once here for the wipe and again at the end for the restored keys.
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.Save();
 		
-		if (showInstructions > - 1)
+		if (showInstructions > -1)
 		{
-			PlayerPrefs.SetInt("showInstructions", (System.Int32) showInstructions);
+			PlayerPrefs.SetInt("showInstructions", showInstructions);
 		}
-		if (socialPostCount > - 1)
+		if (socialPostCount > -1)
 		{
-			PlayerPrefs.SetInt("socialPostCount", (System.Int32) socialPostCount);
+			PlayerPrefs.SetInt("socialPostCount", socialPostCount);
 		}
-		if (adCDownloadStop > - 1)
+		if (adCDownloadStop > -1)
 		{
-			PlayerPrefs.SetInt("AdCDownloadStop", (System.Int32) adCDownloadStop);
+			PlayerPrefs.SetInt("AdCDownloadStop", adCDownloadStop);
 		}
-		if (mEnableAdC > - 1)
+		if (mEnableAdC > -1)
 		{
-			PlayerPrefs.SetInt("mEnable_AdC", (System.Int32) mEnableAdC);
+			PlayerPrefs.SetInt("mEnable_AdC", mEnableAdC);
 		}
 		
-		if (notifyGift > - 1)
+		if (notifyGift > -1)
 		{
-			PlayerPrefs.SetInt("NotifyGift", (System.Int32) notifyGift);
+			PlayerPrefs.SetInt("NotifyGift", notifyGift);
 		}
-		if (boot > - 1)
+		if (boot > -1)
 		{
-			PlayerPrefs.SetInt("boot", (System.Int32) boot);
+			PlayerPrefs.SetInt("boot", boot);
 		}
-		if (gamenewsshow > - 1)
+		if (gamenewsshow > -1)
 		{
-			PlayerPrefs.SetInt("gamenewsshow", (System.Int32) gamenewsshow);
+			PlayerPrefs.SetInt("gamenewsshow", gamenewsshow);
 		}
-		if (h > - 1)
+		if (h > -1)
 		{
-			PlayerPrefs.SetInt("h", (System.Int32) h);
+			PlayerPrefs.SetInt("h", h);
 		}
 		PlayerPrefs.Save();
 	}

@@ -44,14 +44,10 @@ public class GameOver : MonoBehaviour
 	{
 		// Requires an object named "GameFunctions". Its androidID is read at click time, after any
 		// copy made in its Start.
-		GameObject  gameObj = (GameObject) GameObject.Find("GameFunctions");
+		GameObject  gameObj = GameObject.Find("GameFunctions");
 		GameFunctions  gameScript = (GameFunctions) gameObj.GetComponent(typeof(GameFunctions));
-		System.String  androidID;
 		
-		androidID = (System.String) gameScript.androidID;
-		
-		
-		Application.OpenURL("market://details?id=" + androidID);
+		Application.OpenURL("market://details?id=" + gameScript.androidID);
 	}
 	
 	public void  showGameOverScreen ()

@@ -36,7 +36,7 @@ public class Hints : MonoBehaviour
 	{
 		hints = hints + num;
 		
-		PlayerPrefs.SetInt("h", (System.Int32) hints);
+		PlayerPrefs.SetInt("h", hints);
 		PlayerPrefs.Save();
 	}
 	
@@ -47,14 +47,12 @@ public class Hints : MonoBehaviour
 	
 	public void  closeHintsRequester ()
 	{
-		GameObject  obj = (GameObject) GameObject.Find("Panel-HintsRequester");
+		GameObject  obj = GameObject.Find("Panel-HintsRequester");
 		// Moved off screen rather than deactivated, so GameObject.Find, which finds only active
 		// objects, can still reach it later.
-		System.Int32  y = (int) - 5000; // position far out
-				 Vector3  vector5 = (Vector3) obj.transform.localPosition;
-		vector5.y = (float) y;
-		Vector3  t = (Vector3) vector5;
-		obj.transform.localPosition = t;
+		Vector3  position = obj.transform.localPosition;
+		position.y = -5000; // position far out
+		obj.transform.localPosition = position;
 		
 		// The requester blocks touch gestures while it is shown. They are turned back on here.
 		setFingerGestures(true);
@@ -67,12 +65,10 @@ public class Hints : MonoBehaviour
     
     public void exitPrisonIntro ()
 	{
-		GameObject  prisonIntroPanel = (GameObject) GameObject.Find("Panel-PrisonIntro");
+		GameObject  prisonIntroPanel = GameObject.Find("Panel-PrisonIntro");
 		
-		System.Int32  y = (int) - 5000; // position far out
-				 Vector3  vector3 = (Vector3) prisonIntroPanel.transform.localPosition;
-		vector3.y = (float) y;
-		Vector3  position = (Vector3) vector3;
+		Vector3  position = prisonIntroPanel.transform.localPosition;
+		position.y = -5000; // position far out
 		prisonIntroPanel.transform.localPosition = position;
 	}
 	
@@ -101,20 +97,19 @@ public class Hints : MonoBehaviour
 			
 			if (Application.loadedLevelName == "Prison")
 			{
-				if ((System.String) param == (System.String) lastHint)
+				if (param == lastHint)
 				{
 					use1Hint = false;
 				}
 			}
 			
-			askHint = (System.String) param;
+			askHint = param;
             
 			// The video plays only after the cooldown is over; otherwise the click does nothing.
-			// The cooldown is restarted with cool before playing.
+			// The 60-second cooldown is restarted before playing.
 			if (CytarenSdk.IsCoolingDownOver())
 			{
-				var cool = 60;
-				CytarenSdk.SetLastWatchTime(cool);
+				CytarenSdk.SetLastWatchTime(60);
 				CytarenSdk.PlayVideo(WatchVideoSuc);
 			}
 			
@@ -161,11 +156,11 @@ public class Hints : MonoBehaviour
 	/// </summary>
 	public void  hintsPurchased ( System.String purchaseItem  )
 	{
-		if ((System.String) purchaseItem == "5hints")
+		if (purchaseItem == "5hints")
 		{
 			addHints(5);
 		}
-		if ((System.String) purchaseItem == "2hints")
+		if (purchaseItem == "2hints")
 		{
 			addHints(2);
 		}
@@ -193,11 +188,11 @@ public class Hints : MonoBehaviour
 		{
 			GameObject.Find("_GUI").SendMessage("tsShowHint");
 		}
-		if ((System.Boolean) use1Hint == true)
+		if (use1Hint == true)
 		{
-			lastHint = (System.String) askHint;
+			lastHint = askHint;
 			hints--;
-			PlayerPrefs.SetInt("h", (System.Int32) hints);
+			PlayerPrefs.SetInt("h", hints);
 			PlayerPrefs.Save();
 		}
 		closeHintsRequester();
@@ -208,18 +203,17 @@ public class Hints : MonoBehaviour
 	/// </summary>
 	public IEnumerator  loading ( System.Int32 lev  )
 	{
-		GameObject  loadingPanel = (GameObject) GameObject.Find("Panel-loading");
-		System.Int32  y = (int) 0;
-		Vector3  position = (Vector3) loadingPanel.transform.localPosition;
-		position.y = (float) y;
+		GameObject  loadingPanel = GameObject.Find("Panel-loading");
+		Vector3  position = loadingPanel.transform.localPosition;
+		position.y = 0;
 		loadingPanel.transform.localPosition = position;
 		
-		Boo.Lang.Hash args = (Boo.Lang.Hash)(new Boo.Lang.Hash());
-		((System.Collections.Hashtable) args).Add("y", (int) - 1000);
-		((System.Collections.Hashtable) args).Add("time", (float) 2f);
-		((System.Collections.Hashtable) args).Add("islocal", (bool) true);
-		((System.Collections.Hashtable) args).Add("easetype", (string) "easeoutcubic");
-		iTween.MoveTo(loadingPanel, (System.Collections.Hashtable) args);
+		Boo.Lang.Hash args = new Boo.Lang.Hash();
+		args.Add("y", -1000);
+		args.Add("time", 2f);
+		args.Add("islocal", true);
+		args.Add("easetype", "easeoutcubic");
+		iTween.MoveTo(loadingPanel, args);
 		yield return null;
 	}
 	
@@ -251,29 +245,28 @@ public class Hints : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("ghf", 1);
 			hints++;
-			PlayerPrefs.SetInt("h", (System.Int32) hints);
+			PlayerPrefs.SetInt("h", hints);
 			PlayerPrefs.Save();
 		}
 		
 		
-		GameObject  prisonIntroPanel = (GameObject) GameObject.Find("Panel-PrisonIntro");
+		GameObject  prisonIntroPanel = GameObject.Find("Panel-PrisonIntro");
 		
 		
-		System.Int32  y = (int) 0;
-		prisonIntroPanel.transform.localPosition = new Vector3(prisonIntroPanel.transform.localPosition.x, y, prisonIntroPanel.transform.localPosition.z);
+		prisonIntroPanel.transform.localPosition = new Vector3(prisonIntroPanel.transform.localPosition.x, 0, prisonIntroPanel.transform.localPosition.z);
 
 		
 		// Starts at scale 0.1 and grows to 1 over one second. z stays at 1.
 		prisonIntroPanel.transform.localScale = new Vector3(0.1f, 0.1f, 1);
 		
 		
-		Boo.Lang.Hash args = (Boo.Lang.Hash)(new Boo.Lang.Hash());
-		((System.Collections.Hashtable) args).Add("x", (int) 1);
-		((System.Collections.Hashtable) args).Add("y", (int) 1);
-		((System.Collections.Hashtable) args).Add("time", (float) 1f);
-		((System.Collections.Hashtable) args).Add("islocal", (bool) true);
-		((System.Collections.Hashtable) args).Add("easetype", (string) "easeoutback");
-		iTween.ScaleTo(prisonIntroPanel, (System.Collections.Hashtable) args);
+		Boo.Lang.Hash args = new Boo.Lang.Hash();
+		args.Add("x", 1);
+		args.Add("y", 1);
+		args.Add("time", 1f);
+		args.Add("islocal", true);
+		args.Add("easetype", "easeoutback");
+		iTween.ScaleTo(prisonIntroPanel, args);
 	}
 	
 	/// <summary>
@@ -283,7 +276,7 @@ public class Hints : MonoBehaviour
 	{
 		if (fingerGestures != null)
 		{
-			fingerGestures.SetActive((System.Boolean) enable);
+			fingerGestures.SetActive(enable);
 		}
 	}
 	
@@ -292,10 +285,9 @@ public class Hints : MonoBehaviour
 	/// </summary>
 	public void  setLabelText ( System.String objectName , System.String myText  )
 	{
-		UILabel  labelText = null;
-		labelText = (UILabel) (GameObject.Find(objectName).GetComponent("UILabel") as UILabel);
+		UILabel  labelText = GameObject.Find(objectName).GetComponent("UILabel") as UILabel;
 		
-		labelText.text = (System.String) myText;
+		labelText.text = myText;
 	}
 	
 	/// <summary>
@@ -306,10 +298,9 @@ public class Hints : MonoBehaviour
 	{
 		if (PlayerPrefs.HasKey("h"))
 		{
-			hints = (int) PlayerPrefs.GetInt("h");
+			hints = PlayerPrefs.GetInt("h");
 		}
-		GameObject  hintsPanel = (GameObject) GameObject.Find("Panel-Hints");
-		myHintButton = (GameObject) hintsPanel;
+		myHintButton = GameObject.Find("Panel-Hints");
 		yield return null;
 	}
     
@@ -318,25 +309,21 @@ public class Hints : MonoBehaviour
 	/// </summary>
 	public void  showHidePurchase ( System.Boolean show  )
 	{
-		GameObject  purchaseObject = (GameObject) GameObject.Find("Panel-Purchase");
+		GameObject  purchaseObject = GameObject.Find("Panel-Purchase");
 		
-		if ((System.Boolean) show == true)
+		if (show == true)
 		{
-			System.Int32  y = (int) 0;
-			Vector3  vector = (Vector3) purchaseObject.transform.localPosition;
-			vector.y = (float) y;
-			Vector3  position = (Vector3) vector;
+			Vector3  position = purchaseObject.transform.localPosition;
+			position.y = 0;
 			purchaseObject.transform.localPosition = position;
 			
 			setFingerGestures(false);
 		}
 		else
 		{
-			System.Int32  y0 = (int) - 5000; // position far out
-			Vector3  vector0 = (Vector3) purchaseObject.transform.localPosition;
-			vector0.y = (float) y0;
-			Vector3  position0 = (Vector3) vector0;
-			purchaseObject.transform.localPosition = position0;
+			Vector3  position = purchaseObject.transform.localPosition;
+			position.y = -5000; // position far out
+			purchaseObject.transform.localPosition = position;
 			
 			setFingerGestures(true);
 		}
@@ -344,12 +331,10 @@ public class Hints : MonoBehaviour
 	
 	public void  showHintsRequester ()
 	{
-		GameObject  obj = (GameObject) GameObject.Find("Panel-HintsRequester");
+		GameObject  obj = GameObject.Find("Panel-HintsRequester");
 		
-		System.Int32  y = (int) 0;
-				 Vector3  vector3 = (Vector3) obj.transform.localPosition;
-		vector3.y = (float) y;
-		Vector3  position = (Vector3) vector3;
+		Vector3  position = obj.transform.localPosition;
+		position.y = 0;
 		obj.transform.localPosition = position;
 		// For example, 3 hints gives "You have 3 hints". Exactly 1 uses the singular text.
 		string hintText = "You have "+hints+" hints\nDo you\nwant to use one now?";
@@ -368,10 +353,9 @@ public class Hints : MonoBehaviour
 	{
 		if (PlayerPrefs.HasKey("h"))
 		{
-			hints = (int) PlayerPrefs.GetInt("h");
+			hints = PlayerPrefs.GetInt("h");
 		}
-		GameObject  hintsPanel = (GameObject) GameObject.Find("Panel-Hints");
-		myHintButton =  (GameObject) hintsPanel;
+		myHintButton = GameObject.Find("Panel-Hints");
 		yield return null;
 	}
 	
@@ -385,23 +369,22 @@ public class Hints : MonoBehaviour
 	/// </summary>
 	public void  updateHints ( System.Int32 num  )
 	{
-		hints = (int) num;
+		hints = num;
 	}
 	
 	private IEnumerator LoadLv(System.Int32 lev){
 		
-		GameObject  loadingPanel = (GameObject) GameObject.Find("Panel-loading");
-		System.Int32  y = (int) 0;
-		Vector3  position = (Vector3) loadingPanel.transform.localPosition;
-		position.y = (float) y;
+		GameObject  loadingPanel = GameObject.Find("Panel-loading");
+		Vector3  position = loadingPanel.transform.localPosition;
+		position.y = 0;
 		loadingPanel.transform.localPosition = position;
 		
-		Boo.Lang.Hash args = (Boo.Lang.Hash)(new Boo.Lang.Hash());
-		((System.Collections.Hashtable) args).Add("y", (int) - 1000);
-		((System.Collections.Hashtable) args).Add("time", (float) 2f);
-		((System.Collections.Hashtable) args).Add("islocal", (bool) true);
-		((System.Collections.Hashtable) args).Add("easetype", (string) "easeoutcubic");
-		iTween.MoveTo(loadingPanel, (System.Collections.Hashtable) args);
+		Boo.Lang.Hash args = new Boo.Lang.Hash();
+		args.Add("y", -1000);
+		args.Add("time", 2f);
+		args.Add("islocal", true);
+		args.Add("easetype", "easeoutcubic");
+		iTween.MoveTo(loadingPanel, args);
 		
 		yield return null;
 		

@@ -9,10 +9,8 @@ public class Prisonintro : MonoBehaviour
 	/// </summary>
 	public void  exitPrisonIntro ()
 	{
-		System.Int32  y = (int) - 5000; // position far out
-		Vector3  vector5 = (Vector3) gameObject.transform.localPosition;
-		vector5.y = (float) y;
-		Vector3  position = (Vector3) vector5;
+		Vector3  position = gameObject.transform.localPosition;
+		position.y = -5000; // position far out
 		gameObject.transform.localPosition = position;
 	}
 	

@@ -4,7 +4,7 @@ using UnityEngine;
 [System.Serializable]
 public class SM_destroyThisTimed : MonoBehaviour
 {
-	public System.Single destroyTime = (float) 5;
+	public System.Single destroyTime = 5f;
 	
 	public void  Main ()
 	{
@@ -14,7 +14,7 @@ public class SM_destroyThisTimed : MonoBehaviour
 	{
 		
 		// Destroys this object destroyTime seconds after Start. The default is 5.
-		Object.Destroy(gameObject, (float) destroyTime);
+		Object.Destroy(gameObject, destroyTime);
 	}
 	
 	public void  Update ()

@@ -10,8 +10,7 @@ public class gameController : MonoBehaviour
 	
 	public void  changeUIBMessageTarget ( System.String objectName , GameObject target  )
 	{
-		UIButtonMessage  UIBMessage = null;
-		UIBMessage = (UIButtonMessage) (GameObject.Find(objectName).GetComponent("UIButtonMessage") as UIButtonMessage);
+		UIButtonMessage  UIBMessage = GameObject.Find(objectName).GetComponent("UIButtonMessage") as UIButtonMessage;
 		UIBMessage.target = target;
 	}
 	
@@ -35,15 +34,13 @@ public class gameController : MonoBehaviour
 		// Looked up by name, which is why each clone is renamed right after it is created.
 		if (GameObject.Find("UIRoot") == null)
 		{
-			obj = (GameObject) ((GameObject) Object.Instantiate(prefab_UIRoot,Vector3.zero,Quaternion.identity));
+			obj = (GameObject) Object.Instantiate(prefab_UIRoot,Vector3.zero,Quaternion.identity);
 			obj.name = "UIRoot";
 		}
 		
 		//Just close the screen
-		System.Int32  y = (int) - 5000; // position far out
-				 Vector3  vector5 = (Vector3) GameObject.Find("Panel-loading").transform.localPosition;
-		vector5.y = (float) y;
-		Vector3  position = (Vector3) vector5;
+		Vector3  position = GameObject.Find("Panel-loading").transform.localPosition;
+		position.y = -5000; // position far out
 		GameObject.Find("Panel-loading").transform.localPosition = position;
 		Debug.Log("Panel-loading hide");
 		//If its not been instantiated at this point so instantiate it
@@ -51,7 +48,7 @@ public class gameController : MonoBehaviour
 		{
 			// Button targets are rewired only when Hints is newly created. Each path must match an
 			// active button.
-			obj = (GameObject) ((GameObject) Object.Instantiate(prefab_Hints, Vector3.zero, Quaternion.identity));
+			obj = (GameObject) Object.Instantiate(prefab_Hints, Vector3.zero, Quaternion.identity);
 			obj.name = "Hints";
 			
 			//Set the target of all the hint's UIButtons so they actually do stuff
