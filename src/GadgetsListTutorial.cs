@@ -178,9 +178,9 @@ public class GadgetsListTutorial : MonoBehaviour {
 			}
 		}else{
 			if(ExitScalePlane.gameObject.activeSelf){
-				ExitScalePlane.gameObject.gameObject.SetActive(false);
+				ExitScalePlane.gameObject.SetActive(false);
 			}else{
-				ExitScalePlane.gameObject.gameObject.SetActive(true);
+				ExitScalePlane.gameObject.SetActive(true);
 			}
 		}
 	}

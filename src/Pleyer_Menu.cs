@@ -591,7 +591,7 @@ public class Pleyer_Menu : MonoBehaviour {
 
 						GList.ShowGadgetDisappear(Gadget_Number);
 
-					((Component)BackButton).gameObject.SetActive(false);
+					BackButton.gameObject.SetActive(false);
 					
 					Invoke("UscalingCam",0.1f);
 					
@@ -630,7 +630,7 @@ public class Pleyer_Menu : MonoBehaviour {
 					GList.CodePlane.position = posi;
 
 
-					((Component)BackButton).gameObject.SetActive(false);
+					BackButton.gameObject.SetActive(false);
 					
 				}
 				

@@ -372,22 +372,22 @@ public class StartGame : MonoBehaviour
     }
     public void loadGameLevel15()
     {
-        Application.LoadLevel(0x10);
+        Application.LoadLevel(16);
         GameObject.Find("Hints").SendMessage("showHideHelper", true, SendMessageOptions.DontRequireReceiver);
     }
     public void loadGameLevel16()
     {
-        Application.LoadLevel(0x11);
+        Application.LoadLevel(17);
         GameObject.Find("Hints").SendMessage("showHideHelper", true, SendMessageOptions.DontRequireReceiver);
     }
     public void loadGameLevel17()
     {
-        Application.LoadLevel(0x12);
+        Application.LoadLevel(18);
         GameObject.Find("Hints").SendMessage("showHideHelper", true, SendMessageOptions.DontRequireReceiver);
     }
     public void loadGameLevel18()
     {
-        Application.LoadLevel(0x13);
+        Application.LoadLevel(19);
         GameObject.Find("Hints").SendMessage("showHideHelper", true, SendMessageOptions.DontRequireReceiver);
     }
     public void loadGameLevelBack()

@@ -79,38 +79,38 @@ void SetBottom()
 
 		ScreenW = GUISettings.MyScreen.x;
         ScreenH = GUISettings.MyScreen.y;
-		if (!(Anchor != _Anchor._Top)) 
+		if (Anchor == _Anchor._Top) 
         {
         SetTop();
         }
-		if (!(Anchor != _Anchor._Top_Right)) 
+		if (Anchor == _Anchor._Top_Right) 
         {
 			SetTop();
 			SetRight();
         }
-		if (!(Anchor != _Anchor._Right)) 
+		if (Anchor == _Anchor._Right) 
         {
 		 SetRight();
         }
-		if (!(Anchor != _Anchor._Bottom_Right)) 
+		if (Anchor == _Anchor._Bottom_Right) 
         {
 			SetBottom();
 			SetRight();
         }
-		if (!(Anchor != _Anchor._Bottom)) 
+		if (Anchor == _Anchor._Bottom) 
         {
 			SetBottom();
         }
-		if (!(Anchor != _Anchor._Bottom_Left)) 
+		if (Anchor == _Anchor._Bottom_Left) 
         {
 			SetBottom();
 			SetLeft();
         }
-		if (!(Anchor != _Anchor._Left)) 
+		if (Anchor == _Anchor._Left) 
         {
 			SetLeft();
         }
-		if (!(Anchor != _Anchor._Top_Left)) 
+		if (Anchor == _Anchor._Top_Left) 
         {
 			SetTop();
 			SetLeft();
