@@ -415,18 +415,18 @@ public class GadgetsList_Prison : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Gadget_number")){	
 						
 			int Num;
-			int Num1;
+			int Used;
 			
 			Gadget[0].ShowGadet.gameObject.SetActive(false);
 			Gadget[0].Gadget.gameObject.SetActive(false);
 			
 			Num=PlayerPrefs.GetInt("Gadget_number");
 			
-			Num1=PlayerPrefs.GetInt("Used");
+			Used=PlayerPrefs.GetInt("Used");
 			
 			if (Num==0){
 				
-				if(Num1==0){
+				if(Used==0){
 					
 					MenuGadgetAppear(0);
 										
@@ -469,7 +469,7 @@ public class GadgetsList_Prison : MonoBehaviour {
 					
 					}
 					
-				if(Num1==0){
+				if(Used==0){
 					
 					MenuGadgetAppear(Num);
 					
@@ -517,7 +517,7 @@ public class GadgetsList_Prison : MonoBehaviour {
 					
 					
 					
-					if(Num==16&&Num1==1){
+					if(Num==16&&Used==1){
 						
 						Menu.SetPause=true;
 						CameraMove.MovingCamera=false;
@@ -544,7 +544,7 @@ public class GadgetsList_Prison : MonoBehaviour {
 						
 					}
 					
-					if(Num==2&&Num1==1){
+					if(Num==2&&Used==1){
 						
 						Vector3 V=new Vector3(0.02358f,-100f,0.84823f);
 						
@@ -724,11 +724,7 @@ public class GadgetsList_Prison : MonoBehaviour {
 	
 	void Start () {
 		
-		int Num1;
-		
-		Num1=Switches.Length;
-		
-		PlayerPrefsSwitches=new int[Num1];
+		PlayerPrefsSwitches=new int[Switches.Length];
 		
 		EndCameraRotation.eulerAngles=EndAngle;
 
