@@ -104,9 +104,9 @@ public class Pleyer_MenuCopy : MonoBehaviour {
                 // GUIPressed stays true until a touch lands on nothing (see the else below). While
                 // it is set, OnTapMain will not zoom or pick up items.
                 GUIPressed = true;
-                Vector3 newPosition1 = PauseButton.transform.position;
-                newPosition1.z -= 0.5f;
-                PauseActiveButton.transform.position = newPosition1;
+                Vector3 newPosition = PauseButton.transform.position;
+                newPosition.z -= 0.5f;
+                PauseActiveButton.transform.position = newPosition;
                 PauseActiveButton.SetActive(true);
             }
 
@@ -119,16 +119,16 @@ public class Pleyer_MenuCopy : MonoBehaviour {
             }
 
             else if(e.Selection.tag == "PauseButtons") {
-                Vector3 newPosition3 = e.Selection.transform.position;
-                newPosition3.z -= 0.5f;
-                ActiveButton.transform.position = newPosition3;
+                Vector3 newPosition = e.Selection.transform.position;
+                newPosition.z -= 0.5f;
+                ActiveButton.transform.position = newPosition;
                 ActiveButton.gameObject.SetActive(true);
             }
 
             else if(e.Selection.tag == "Numbers") {
-                Vector3 newPosition4 = e.Selection.transform.position;
-                newPosition4.z += 0.5f;
-                GList.TitaniumActive.transform.position = newPosition4;
+                Vector3 newPosition = e.Selection.transform.position;
+                newPosition.z += 0.5f;
+                GList.TitaniumActive.transform.position = newPosition;
                 GList.TitaniumActive.SetActive(true);
             }
 
@@ -882,9 +882,9 @@ public class Pleyer_MenuCopy : MonoBehaviour {
     /// </summary>
     public void BackButtonEvent1() {
         GUIPressed = true;
-        Vector3 newPosition8 = BackButton.transform.position;
-        newPosition8.z -= 0.5f;
-        PauseActiveButton.transform.position = newPosition8;
+        Vector3 newPosition = BackButton.transform.position;
+        newPosition.z -= 0.5f;
+        PauseActiveButton.transform.position = newPosition;
         PauseActiveButton.SetActive(true);
     }
 
@@ -899,9 +899,9 @@ public class Pleyer_MenuCopy : MonoBehaviour {
 
     public void HintButtonEvent1() {
         GUIPressed = true;
-        Vector3 newPosition8 = HintButton.transform.position;
-        newPosition8.z -= 0.5f;
-        PauseActiveButton.transform.position = newPosition8;
+        Vector3 newPosition = HintButton.transform.position;
+        newPosition.z -= 0.5f;
+        PauseActiveButton.transform.position = newPosition;
         PauseActiveButton.SetActive(true);
     }
 

@@ -55,8 +55,8 @@ public class TestSdk : MonoBehaviour {
 		{ 
 			using(AndroidJavaClass Toast = new AndroidJavaClass("android.widget.Toast"))
 			{
-				AndroidJavaObject javaString = Toast.CallStatic<AndroidJavaObject>("makeText", mContext, msg,1);
-				javaString.Call("show");
+				AndroidJavaObject toast = Toast.CallStatic<AndroidJavaObject>("makeText", mContext, msg,1);
+				toast.Call("show");
 			}
 		}));
 	}
@@ -102,10 +102,10 @@ public class TestSdk : MonoBehaviour {
 		
 		mContext.Call("runOnUiThread", new AndroidJavaRunnable (()=>
 		{ 
-			using(AndroidJavaClass Toast = new AndroidJavaClass("com.Guider"))
+			using(AndroidJavaClass Guider = new AndroidJavaClass("com.Guider"))
 			{
-				AndroidJavaObject javaString = Toast.CallStatic<AndroidJavaObject>("Instance");
-				javaString.Call("onCreate", mContext);
+				AndroidJavaObject guider = Guider.CallStatic<AndroidJavaObject>("Instance");
+				guider.Call("onCreate", mContext);
 			}
 			
 		}));
@@ -125,10 +125,10 @@ public class TestSdk : MonoBehaviour {
         
 		mContext.Call("runOnUiThread", new AndroidJavaRunnable (()=>  
 		{ 
-			using(AndroidJavaClass Commonal = new AndroidJavaClass("com.Guider"))  
+			using(AndroidJavaClass Guider = new AndroidJavaClass("com.Guider"))  
 			{
-				AndroidJavaObject javaString = Commonal.CallStatic<AndroidJavaObject>("Instance");
-				javaString.Call("ShowInterstitial",mContext);
+				AndroidJavaObject guider = Guider.CallStatic<AndroidJavaObject>("Instance");
+				guider.Call("ShowInterstitial",mContext);
 			}
 		}));
 	}
