@@ -36,7 +36,6 @@ public class GadgetsList : MonoBehaviour {
 	
 	public string[] TitaniumCode;
 	public void AlternativeEventRun(int ID){
-		//gadget A2 M13
 		Vector3 buf = Gadget[ID].Menu_Gadget.position;
 		buf.y += 1000;
 		Gadget[ID].Menu_Gadget.position = buf;
@@ -67,7 +66,6 @@ public class GadgetsList : MonoBehaviour {
 		Menu.BackButton.gameObject.SetActive (false);
 		PauseButton.gameObject.SetActive(false);
 
-		//gadget A2 M10
 		int a = System.Convert.ToInt32(CodeText[num].text);
 		a++;
 		if(a == 10)
@@ -81,7 +79,7 @@ public class GadgetsList : MonoBehaviour {
 			Vector3 b2=CodePlane.position;
 			b2.y+=1000;
 			CodePlane.position=b2;
-			MenuGadgetDisappear(Menu.Gadget_Number); //gadget A2 M6
+			MenuGadgetDisappear(Menu.Gadget_Number);
 			GadgetDisappear(Menu.Gadget_Number);
 			Menu.Coding=false;
 			Menu.BackButton.gameObject.SetActive (true);
@@ -94,7 +92,6 @@ public class GadgetsList : MonoBehaviour {
 		Gadget[ID].Gadget.position=b;
 	}
 	public void GadgetDisappear(int ID){
-		//gadget A2 M9
 		Vector3 b=Gadget[ID].Gadget.position;
 		b.y+=100;
 		Gadget[ID].Gadget.position=b;
@@ -130,7 +127,6 @@ public class GadgetsList : MonoBehaviour {
 		LoadingText.gameObject.SetActive(true);
 	}
 	public void MenuGadgetAppear(int ID){
-		//gadget A2 M3
 		Vector3 b=Menu.Menu_Plane.position;
 		b.z-=5;
 		Gadget[ID].Menu_Gadget.position=b;
@@ -139,18 +135,16 @@ public class GadgetsList : MonoBehaviour {
 		if(ID < Gadget.Length){									//scale
 			Gadget[ID].ScaleCameraPlane.gameObject.SetActive(true);
 		}
-		//gadget A2 M17 удаление с меню пейн "Menu_plane"
+		//удаление с меню пейн "Menu_plane"
 		Vector3 c=Gadget[ID].Menu_Gadget.position;
 		c.y+=1000;
 		Gadget[ID].Menu_Gadget.position=c;
 		if(!Gadget[ID].HasAnimation){
 			//переносим невидимый в позицию того, что будет заменяем
-			//gadget A2 M20
 			c=Gadget[ID].Gadget_After_Event.position;
 			c.y-=100;
 			Gadget[ID].Gadget_After_Event.position=c;
 
-			//gadget A2 M21
 			c=Gadget[ID].Event_Gadget.position;
 			c.y+=100;
 			Gadget[ID].Event_Gadget.position=c;
@@ -169,7 +163,6 @@ public class GadgetsList : MonoBehaviour {
 			Gadget[ID].GadgetSound.Play();
 		}
 
-		//gadget A2 M33
 		if(ID < Gadget.Length-1){
 			ID++;
 			c=Gadget[ID].Gadget.position;
@@ -236,7 +229,6 @@ public class GadgetsList : MonoBehaviour {
 	}
 
 	public void ScalePlaneOnOff(int ID){
-		//gadget A3 M14
 		if(ID < Gadget.Length){
 			if(Gadget[ID].ScaleCameraPlane.gameObject.activeSelf){
 				Gadget[ID].ScaleCameraPlane.gameObject.SetActive(false);
@@ -247,15 +239,12 @@ public class GadgetsList : MonoBehaviour {
 	}
 	
 	public void SelfOpenGadget(int ID){
-		//gadget A2 M13 (здесь)
 		if(!Gadget[ID].HasAnimation){
-			//gadget A2 M14
 			Vector3 b=Gadget[ID].Gadget_After_Event.position;
 			CameraMove.UscalingCamera = false;
 			b.y-=100;
 			Gadget[ID].Gadget_After_Event.position=b;
 
-			//gadget A2 M15
 			b=Gadget[ID].Event_Gadget.position;
 			b.y+=100;
 			Gadget[ID].Event_Gadget.position=b;
@@ -264,7 +253,6 @@ public class GadgetsList : MonoBehaviour {
 		}
 		Gadget[ID].Event_Gadget.tag = "Untagged";
 		if(ID < Gadget.Length-1){
-			//gadget A2 M16
 			Vector3 b=Gadget[ID+1].Gadget.position;
 			b.y-=100;
 			Gadget[ID+1].Gadget.position=b;
@@ -278,9 +266,7 @@ public class GadgetsList : MonoBehaviour {
 		Menu.BackButton.gameObject.SetActive (false);
 		
 		if(Gadget[ID].Gadget.name!="TitaniumKey" && Gadget[ID].Gadget.name!="TitaniumKey1"){
-			//gadget A2 M5
 			Menu.Showing=true;
-			//gadget A2 M7
 			Gadget[ID].ShowGadet.animation.Play();
 
 
@@ -353,7 +339,6 @@ public class GadgetsList : MonoBehaviour {
 	public void SwitchEventPos(){
 		int ID= Menu.SwitchNumber;
 		if(!Switches[ID].SwitchOnOF){
-			//gadget A2 M14
 			Vector3 b=Switches[ID].SwitchAfterEvent.position;
 			b.y-=100;
 			Switches[ID].SwitchAfterEvent.position=b;
@@ -361,7 +346,6 @@ public class GadgetsList : MonoBehaviour {
 			b.y+=100;
 			Switches[ID].SwitchEvent.position=b;
 		}else{
-			//gadget A2 M14
 			Vector3 b=Switches[ID].SwitchAfterEvent.position;
 			b.y+=100;
 			Switches[ID].SwitchAfterEvent.position=b;

@@ -31,7 +31,6 @@ public class GadgetsListTutorial : MonoBehaviour {
 	}
 
 	public void Coding(int num){
-		//gadget A2 M10
 		int a = System.Convert.ToInt32(CodeText[num].text);
 		a++;
 		if(a == 10)
@@ -47,7 +46,7 @@ public class GadgetsListTutorial : MonoBehaviour {
 			Vector3 b2=CodePlane.position;
 			b2.y+=1000;
 			CodePlane.position=b2;
-			MenuGadgetDisappear(Menu.Gadget_Number); //gadget A2 M6
+			MenuGadgetDisappear(Menu.Gadget_Number);
 			GadgetDisappear(Menu.Gadget_Number);
 			Menu.Coding=false;
 		}
@@ -58,7 +57,6 @@ public class GadgetsListTutorial : MonoBehaviour {
 		KeyCard_Reader_green.gameObject.SetActive(Blink);
 	}
 	public void GadgetDisappear(int ID){
-		//gadget A2 M9
 		Vector3 b=Gadget[ID].Gadget.position;
 		b.y+=1000;
 		Gadget[ID].Gadget.position=b;
@@ -88,7 +86,6 @@ public class GadgetsListTutorial : MonoBehaviour {
 		LoadingText.gameObject.SetActive(true);
 	}
 	public void MenuGadgetAppear(int ID){
-		//gadget A2 M3
 		Vector3 b=Menu.Menu_Plane.position;
 		b.z-=5;
 		Gadget[ID].Menu_Gadget.position=b;
@@ -96,21 +93,18 @@ public class GadgetsListTutorial : MonoBehaviour {
 	public void MenuGadgetDisappear(int ID){
 		
 		if(ID < Gadget.Length-1){
-			//gadget A2 M14
 			Gadget[ID+1].ScaleCameraPlane.gameObject.SetActive(true);
 		}
-		//gadget A2 M17 удаление с меню пейн "Menu_plane"
+		//удаление с меню пейн "Menu_plane"
 		Vector3 c=Gadget[ID].Menu_Gadget.position;
 		c.y+=1000;
 		Gadget[ID].Menu_Gadget.position=c;
 		if(!Gadget[ID].HasAnimation){
 			//переносим невидимый в позицию того, что будет заменяем
-			//gadget A2 M20
 			c=Gadget[ID].Gadget_After_Event.position;
 			c.y-=100;
 			Gadget[ID].Gadget_After_Event.position=c;
 			
-			//gadget A2 M21
 			c=Gadget[ID].Event_Gadget.position;
 			c.y+=100;
 			Gadget[ID].Event_Gadget.position=c;
@@ -130,7 +124,6 @@ public class GadgetsListTutorial : MonoBehaviour {
 			Gadget[ID].GadgetSound.Play();
 		}
 
-		//gadget A2 M33
 		if(ID < Gadget.Length-1){
 			ID++;
 			c=Gadget[ID].Gadget.position;
@@ -169,7 +162,6 @@ public class GadgetsListTutorial : MonoBehaviour {
 
 	public void ScalePlaneOnOff(int ID){
 		
-		//gadget A3 M14
 		if(ID < Gadget.Length){
 			if(Gadget[ID].ScaleCameraPlane.gameObject.activeSelf){
 				Gadget[ID].ScaleCameraPlane.gameObject.SetActive(false);
@@ -186,9 +178,7 @@ public class GadgetsListTutorial : MonoBehaviour {
 	}
 	
 	public void ShowGadget(int ID){
-		//gadget A2 M5
 		Menu.Showing=true;
-		//gadget A2 M7
 		Gadget[ID].ShowGadet.animation.Play();
 		if(Gadget[ID].Gadget_Name!=string.Empty){
 			GadgetName.text=Gadget[ID].Gadget_Name;

@@ -666,14 +666,14 @@ public class Pleyer_Menu_Prison : MonoBehaviour
                 else
                     GUIStringOn = false;
 
-                //Codeee bars=cubber                                   // 4. включение полосок с кодами
+                //Codeee bars=cubber                                   // включение полосок с кодами
                 if (tag == "CodeBars")
                 {
                     GList.CodeBarsCoding(BarList[gesture.Selection.name]);
                 }
                 else
                     //switche
-                    if (tag == "Switch" || tag == "Pillow")          // 5. если секретная секретка это выключать    или выкручивать
+                    if (tag == "Switch" || tag == "Pillow")          // если секретная секретка это выключать    или выкручивать
                     {
                         if (SwitchesList.ContainsKey(gesture.Selection.name))
                         {
@@ -688,7 +688,7 @@ public class Pleyer_Menu_Prison : MonoBehaviour
                     PlayerPrefs.SetInt("Used", 0);
                     if (GList.Gadget[Gadget_Number].Gadget.name != "TitaniumKey" && GList.Gadget[Gadget_Number].Gadget.name != "TitaniumKey1")
                     {
-                        GList.ShowGadgetDisappear(Gadget_Number);           // 6. hide the shown gadget
+                        GList.ShowGadgetDisappear(Gadget_Number);           // hide the shown gadget
                         BackButton.gameObject.SetActive(false);
                         Invoke("UscalingCam", 0.1f);
                     }
