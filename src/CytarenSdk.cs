@@ -204,11 +204,9 @@ public class CytarenSdk : MonoBehaviour
 
 			public void PayFor(int _idx)
 			{
-							string _pId = string.Empty;
 							if (_idx < 0 || _idx >= iapItemOriginId.Count)
 											return;
-							_pId = iapItemOriginId[_idx];
-							PayFor(_pId);
+							PayFor(iapItemOriginId[_idx]);
 			}
 
 			public void PayFor(string _pId)
@@ -354,8 +352,7 @@ public class CytarenSdk : MonoBehaviour
 
 			public string GetProductId(int _idx)
 			{
-							string _id = "id is null";
-							return _id;
+							return "id is null";
 			}
 
 			public string GetProductInfo(string _product_id, string _price)
@@ -370,8 +367,6 @@ public class CytarenSdk : MonoBehaviour
 
 			public string GetProductIdentifier(string id)
 			{
-							string cp_id = string.Empty;
-
 							return id;
 
 			}
