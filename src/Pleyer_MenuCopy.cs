@@ -599,11 +599,11 @@ public class Pleyer_MenuCopy : MonoBehaviour {
         }
         // Viewport (0.5, 0.5) with MyScreen 960x640 gives local (0, 0), the centre of HA.
         Vector3 viewPoint = Camera.main.WorldToViewportPoint(newHA);
-        Vector3 newAP = Vector3.one;
+        Vector3 localArrowPosition = Vector3.one;
 
-        newAP.x = viewPoint.x * GUISettings.MyScreen.x - GUISettings.MyScreen.x / 2;
-        newAP.y = viewPoint.y * GUISettings.MyScreen.y - GUISettings.MyScreen.y / 2;
-        HA.transform.localPosition = newAP;
+        localArrowPosition.x = viewPoint.x * GUISettings.MyScreen.x - GUISettings.MyScreen.x / 2;
+        localArrowPosition.y = viewPoint.y * GUISettings.MyScreen.y - GUISettings.MyScreen.y / 2;
+        HA.transform.localPosition = localArrowPosition;
         // The arrow is reparented under HA on every call so it follows the position just set.
         HintArrow.transform.parent = HA.transform;
         HintArrow.transform.localPosition = Vector3.zero;
